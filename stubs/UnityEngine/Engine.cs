@@ -86,6 +86,8 @@ namespace UnityEngine
 
         internal static void Enable(MonoBehaviour behaviour)
         {
+            if (!IsRunning(behaviour))
+                return;
             if (!behaviour.awoken)
             {
                 behaviour.awoken = true;
