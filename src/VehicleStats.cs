@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Publishes this vehicle's stats to XPSettings whenever it is enabled; the last enabled vehicle
-/// wins.
+/// Publishes this vehicle's name and stats to XPSettings whenever it is enabled; the last enabled
+/// vehicle wins.
 /// </summary>
 public class VehicleStats : Stats
 {
@@ -25,6 +25,7 @@ public class VehicleStats : Stats
 
     void OnEnable()
     {
+        XPSettings.currentBike = gameObject.name;
         XPSettings.engineTorque = engineTorque;
         XPSettings.topSpeed = maximumSpeed;
         XPSettings.accelBoost = acceleration;
