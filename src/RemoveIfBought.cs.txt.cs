@@ -7,15 +7,15 @@ using UnityEngine;
 public class RemoveIfBought : MonoBehaviour {
 
     /// <summary>
-    /// When set, the object is also destroyed in the unbought version, so it never survives.
+    /// When set, the object is destroyed in the unbought version instead, and kept in the bought one.
     /// </summary>
     public bool removeIfNotBought;
 
 
     void Awake()
     {
-        // When bought, the object is always destroyed, whatever removeIfNotBought says.
-        if (XPSettings.isBoughtVersion)
+        // When bought, the object is destroyed unless it is marked removeIfNotBought.
+        if (XPSettings.isBoughtVersion && !removeIfNotBought)
         {
             Destroy(this.gameObject);
         }
