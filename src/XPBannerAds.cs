@@ -169,12 +169,12 @@ public class XPBannerAds : MonoBehaviour
 
                 Debug.Log("Trying interstisial");
 
-                // The fullscreen counter is not reset here, so once the threshold is reached every
-                // later call tries to show one.
+                // The fullscreen counter is reset once an interstitial is shown, so the count starts
+                // again.
                 if (Prime31.AdMobAndroid.isInterstitialReady())
                 {
                     Prime31.AdMobAndroid.displayInterstitial();
-                    
+                    ResetNumberOfTimesOpenedFullScreen();
                 }
             }
         }
