@@ -27,7 +27,7 @@ namespace UnityEngine
         public static void Step(float frameTime)
         {
             Time.deltaTime = frameTime * Time.timeScale;
-            Time.time += Time.deltaTime;
+            Time.now += Time.deltaTime;
             foreach (MonoBehaviour behaviour in ActiveBehaviours().Where(b => !b.started))
             {
                 if (IsRunning(behaviour))
@@ -45,7 +45,7 @@ namespace UnityEngine
             {
                 if (!IsRunning(coroutine.owner))
                     coroutines.Remove(coroutine);
-                else if (Time.time >= coroutine.resumeAt)
+                else if (Time.now >= coroutine.resumeAt)
                     Resume(coroutine);
             }
             Time.frameCount++;
@@ -58,7 +58,7 @@ namespace UnityEngine
         {
             objects.ToList().ForEach(Object.Destroy);
             coroutines.Clear();
-            Time.time = 0;
+            Time.now = 0;
             Time.timeScale = 1;
         }
 
@@ -105,7 +105,7 @@ namespace UnityEngine
                 return;
             }
             WaitForSeconds wait = coroutine.routine.Current as WaitForSeconds;
-            coroutine.resumeAt = Time.time + (wait == null ? 0 : wait.seconds);
+            coroutine.resumeAt = Time.now + (wait == null ? 0 : wait.seconds);
             if (!coroutines.Contains(coroutine))
                 coroutines.Add(coroutine);
         }
@@ -160,8 +160,9 @@ namespace UnityEngine
 
     public static class Time
     {
+        internal static double now;
+
         public static float deltaTime;
-        public static float time;
         public static float timeScale = 1;
         public static int frameCount;
     }
