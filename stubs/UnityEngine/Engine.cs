@@ -78,7 +78,7 @@ namespace UnityEngine
         /// <summary>
         /// Sends a message to every behaviour of the object that has a method of that name.
         /// </summary>
-        public static void SendMessage(GameObject target, string message, object argument)
+        internal static void SendMessage(GameObject target, string message, object argument)
         {
             foreach (MonoBehaviour behaviour in target.GetComponents<MonoBehaviour>())
                 Send(behaviour, message, argument);
