@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using UnityStandardAssets.CrossPlatformInput;
 using Xunit;
 
 /// <summary>
@@ -35,11 +36,26 @@ public class RidingTests : EngineTest
         Assert.Equal(100, rider.score);
         Assert.Equal("Ollie 100", Find<Text>("TrickText").text);
         Assert.Equal("Score : 100", Find<Text>("ScoreText").text);
+        Assert.Equal(true, Find<Animator>("Rider").parameters["OllieUp"]);
 
         Frames(89);
         Assert.Equal("Ollie 100", Find<Text>("TrickText").text);
         Frames(2);
         Assert.Equal("", Find<Text>("TrickText").text);
+    }
+
+    [Fact]
+    public void BarspinsAndTailwhipsInATrickWindowAddThreePointsAFrameEach()
+    {
+        Press("NoHander");
+        CrossPlatformInputManager.SetButton("BarSpin", true);
+        CrossPlatformInputManager.SetButton("DeckSpin", true);
+        Frames(10);
+        CrossPlatformInputManager.SetButton("BarSpin", false);
+        CrossPlatformInputManager.SetButton("DeckSpin", false);
+        Assert.Equal(150 + 10 * 6, rider.score);
+        Assert.Equal("No hander 150 points! * Barspin *  * Tailwhip * ", rider.tricksString);
+        Assert.Contains("NoHander", Find<Animator>("Rider").triggersSet);
     }
 
     [Fact]

@@ -17,7 +17,7 @@ namespace UnityEngine
         // As in the engine, a destroyed object compares equal to null.
         public static bool operator ==(Object a, Object b)
         {
-            return ReferenceEquals(a, b) || ((a is null || a.destroyed) && (b is null || b.destroyed));
+            return ReferenceEquals(a, b) || (a is null && b.destroyed) || (b is null && a.destroyed);
         }
 
         public static bool operator !=(Object a, Object b) { return !(a == b); }
