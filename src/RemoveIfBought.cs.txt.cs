@@ -7,7 +7,8 @@ using UnityEngine;
 public class RemoveIfBought : MonoBehaviour {
 
     /// <summary>
-    /// When set, the object is destroyed in the unbought version instead, and kept in the bought one.
+    /// When set, the object is destroyed in the unbought version instead, and kept in the bought
+    /// one.
     /// </summary>
     public bool removeIfNotBought;
 
