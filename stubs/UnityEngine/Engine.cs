@@ -1,7 +1,6 @@
 // Stand-in for the Unity engine's player loop: the frame step, messages found by name,
 // coroutines, level loading, Time, Debug and PlayerPrefs (kept in a plain text file).
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
@@ -62,7 +61,7 @@ namespace UnityEngine
             Time.timeScale = 1;
         }
 
-        public static void LoadLevel(string name)
+        internal static void LoadLevel(string name)
         {
             Action build;
             if (!sceneBuilders.TryGetValue(name, out build))
