@@ -67,23 +67,23 @@ public static class Program
     /// <summary>
     /// Holds the axes (AXIS=VALUE) and buttons given for that many frames, then lets them go.
     /// </summary>
-    static void Frames(int count, string[] held)
+    static void Frames(int count, string[] inputs)
     {
-        foreach (string input in held)
-        {
-            if (input.Contains('='))
-                CrossPlatformInputManager.SetAxis(input.Split('=')[0], float.Parse(input.Split('=')[1], CultureInfo.InvariantCulture));
-            else
-                CrossPlatformInputManager.SetButton(input, true);
-        }
+        Hold(inputs, true);
         for (int i = 0; i < count; i++)
             Engine.Step(FrameTime);
-        foreach (string input in held)
+        Hold(inputs, false);
+    }
+
+    static void Hold(string[] inputs, bool held)
+    {
+        foreach (string input in inputs)
         {
-            if (input.Contains('='))
-                CrossPlatformInputManager.SetAxis(input.Split('=')[0], 0);
+            string[] axis = input.Split('=');
+            if (axis.Length == 2)
+                CrossPlatformInputManager.SetAxis(axis[0], held ? float.Parse(axis[1], CultureInfo.InvariantCulture) : 0);
             else
-                CrossPlatformInputManager.SetButton(input, false);
+                CrossPlatformInputManager.SetButton(input, held);
         }
     }
 
