@@ -99,7 +99,7 @@ public class SkaterAnimation : MonoBehaviour {
 
 	public IEnumerator DoPopShoveIt () {
         this.isDoingATrick = true;
-		this.animator.SetTrigger("KickFlip");
+		this.animator.SetTrigger("PopShoveIt");
 		yield return new WaitForSeconds (0.2f);
 		
 		yield return new WaitForSeconds (1);
