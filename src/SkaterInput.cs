@@ -24,6 +24,8 @@ public class SkaterInput : MonoBehaviour {
         ollieButtonDown = UnityStandardAssets.CrossPlatformInput.CrossPlatformInputManager.GetButtonDown("Ollie");
         // The ollie fires on release; pressing only crouches.
         ollieButtonUp = UnityStandardAssets.CrossPlatformInput.CrossPlatformInputManager.GetButtonUp("Ollie");
+        kickFlipButtonDown = UnityStandardAssets.CrossPlatformInput.CrossPlatformInputManager.GetButtonDown("KickFlip");
+        popShoveItButtonDown = UnityStandardAssets.CrossPlatformInput.CrossPlatformInputManager.GetButtonDown("PopShoveIt");
         noHander = UnityStandardAssets.CrossPlatformInput.CrossPlatformInputManager.GetButton("NoHander");
         noFooter = UnityStandardAssets.CrossPlatformInput.CrossPlatformInputManager.GetButton("NoFooter");
         deckSpin = UnityStandardAssets.CrossPlatformInput.CrossPlatformInputManager.GetButton("DeckSpin");

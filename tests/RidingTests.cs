@@ -45,6 +45,15 @@ public class RidingTests : EngineTest
     }
 
     [Fact]
+    public void KickFlipAndPopShoveItPressesAreSampled()
+    {
+        Press("KickFlip");
+        Assert.True(Find<SkaterInput>("Rider").kickFlipButtonDown);
+        Press("PopShoveIt");
+        Assert.True(Find<SkaterInput>("Rider").popShoveItButtonDown);
+    }
+
+    [Fact]
     public void BarspinsAndTailwhipsInATrickWindowAddThreePointsAFrameEach()
     {
         Press("NoHander");
