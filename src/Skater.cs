@@ -81,8 +81,9 @@ public class Skater : MonoBehaviour {
 		}
 		
 		// A trick button pressed after the trick animation has ended, but before CheckForTrick
-		// clears trickUp, counts as a fall before the landing is scored.
+		// clears trickUp, counts as a fall, and that landing is never scored.
 		if (trickUp && !skaterAnimation.IsDoingATrick() && input.IsButtonPressed()) {
+			trickUp = false;
             Fall(); 
 			return;
 		}
