@@ -43,7 +43,7 @@ public class XPTimeNagging : MonoBehaviour
             print("Difference: " + differenceSinceLastAction.Minutes);
             // The absolute value keeps the result positive if the clock moved backwards; the log
             // above prints only the minutes part.
-            return Convert.ToInt32(Mathf.Abs((float)differenceSinceLastAction.TotalMinutes));
+            return (int)Mathf.Abs((float)differenceSinceLastAction.TotalMinutes);
         }
 
     }
