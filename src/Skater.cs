@@ -226,7 +226,6 @@ public class Skater : MonoBehaviour {
         if (skaterAnimation.IsDoingATrick() && !halfPipeUp && !trickUp) {
 			trickUp = true;
 			pipeRotation = 0;
-			Quaternion rot = skater.rotation;
 		}
 		if (trickUp && !skaterAnimation.IsDoingATrick()) {		
 			trickUp = false;
@@ -258,13 +257,12 @@ public class Skater : MonoBehaviour {
 	private void CheckForHalfPipe(Vector3 moveDirection) {
 		// Launch needs a steep enough slope, speed above 65% of max (7.8 at the default 12), not
 		// already being up, and the last ground hit on layer 8.
-		if ( dotAngle >= halfPipeTrick.dotAngle * 1 && playerSpeed > maxSpeed * 0.65f && !halfPipeUp  
+		if ( dotAngle >= halfPipeTrick.dotAngle && playerSpeed > maxSpeed * 0.65f && !halfPipeUp  
 			 && raycastHitLayer == 8) {
 			halfPipeUp = true;
 			pipeRotation = 0;
 			tricksString = halfPipeTrick.trickText;
 			trickAudio.PlayOneShot(pipeUp);
-			Quaternion rot = skater.rotation;
 		}
 		if (halfPipeUp) {
 			// In the pipe the rider moves straight up at twice their speed while speed drains by
