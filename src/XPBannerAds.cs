@@ -209,14 +209,10 @@ public class XPBannerAds : MonoBehaviour
 
 	void ResetNumberOfTimesOpenedFullScreen()
 	{
-		int timesCaled = PlayerPrefs.GetInt("NumOfTimesFullscreenCalled");
-		timesCaled = 0;
-		PlayerPrefs.SetInt("NumOfTimesFullscreenCalled",timesCaled);
+		PlayerPrefs.SetInt("NumOfTimesFullscreenCalled", 0);
 	}	
 	void ResetNumberOfTimesOpenedVideo()
 	{
-		int timesCaled = PlayerPrefs.GetInt("NumOfTimesVideoCalled");
-		timesCaled = 0;
-		PlayerPrefs.SetInt("NumOfTimesVideoCalled",timesCaled);
+		PlayerPrefs.SetInt("NumOfTimesVideoCalled", 0);
 	}
 }

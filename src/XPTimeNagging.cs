@@ -37,8 +37,7 @@ public class XPTimeNagging : MonoBehaviour
         }
         else
         {
-            long temp = Convert.ToInt64(PlayerPrefs.GetString(prefToCheck));
-            DateTime oldDate = DateTime.FromBinary(temp);
+            DateTime oldDate = DateTime.FromBinary(Convert.ToInt64(PlayerPrefs.GetString(prefToCheck)));
             TimeSpan differenceSinceLastAction = currentDate.Subtract(oldDate);
             print("Difference: " + differenceSinceLastAction.Minutes);
             // The absolute value keeps the result positive if the clock moved backwards; the log
